@@ -1,0 +1,16 @@
+using UnityEngine;
+
+namespace SimpleSteer
+{
+	public class SteerSeekAuto : SteeringBehaviors
+	{
+		public Vector3 Target;
+
+		protected override Vector3 CalculateForce()
+		{
+			Vector3 desiredVelocity = (Target - this.Vehicle.Pos()).normalized * this.Vehicle.MaxSpeed;
+
+			return desiredVelocity;
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace SimpleSteer
+{
+	public class SterrPathFinding : MonoBehaviour
+	{
+		public SterrPathFinding()
+		{
+		}
+	}
+}
