@@ -49,7 +49,7 @@ public class HelicopterGunAttack : MonoBehaviour {
 			Vector3 tPos = target;
 			Vector3 tmp = (tPos - pPos).normalized;
 			Vector3 tmpBullet = -(GunLeft.position - target).normalized;
-			Vector3 tmpBullet2 = -(GunLeft.position - target).normalized;
+			Vector3 tmpBullet2 = -(GunRight.position - target).normalized;
 			float a = Vector3.Angle(transform.forward, tmp);
 			if (a<45) {
 				if ((tPos-pPos).magnitude >3) {

@@ -79,10 +79,10 @@ public class HelicopterTransport : Vehicle {
 			if ((hit.point-transform.position).magnitude <2f) {
 				goStatus =3;
 				StartCoroutine(dropSolider(3));
-				transform.gameObject.GetComponent<Vehicle>().Velocity = Vector3.zero;
-				transform.gameObject.GetComponent<Vehicle>().SteeringForce = Vector3.zero;
+				transform.gameObject.GetComponent<SimpleSteer.Vehicle>().Velocity = Vector3.zero;
+				transform.gameObject.GetComponent<SimpleSteer.Vehicle>().SteeringForce = Vector3.zero;
 				transform.gameObject.GetComponent<SteerArrive>().enabled = false;
-				transform.gameObject.GetComponent<Vehicle>().enabled = false;
+				transform.gameObject.GetComponent<SimpleSteer.Vehicle>().enabled = false;
 
 				
 				
@@ -97,7 +97,7 @@ public class HelicopterTransport : Vehicle {
 			if ((hit.point-transform.position).magnitude >2.5f) {
 				//hit below
 				transform.gameObject.GetComponent<SteerSeekOrigin>().enabled = true;
-				transform.gameObject.GetComponent<Vehicle>().enabled = true;
+				transform.gameObject.GetComponent<SimpleSteer.Vehicle>().enabled = true;
 				float R = 150;
 				float a = Random.Range(0,360);
 				targetPos = new Vector3(R*Mathf.Cos(a*Mathf.PI/180),transform.position.y, R*Mathf.Sin(a*Mathf.PI/180));

@@ -17,15 +17,15 @@ public class LuudanController : MonoBehaviour {
 		if (orther.gameObject.tag == "Land") {
 			GameObject eff = (Instantiate(effect, this.transform.position, Quaternion.identity) as Transform).gameObject;
 			//xu ly enemy
-			int layerMask = 1 << 9; //chi enemy moi object dc tao ra tu queue tag enemy
+			int layerMask = 1 << 9; //chi enemy moi object dc tao ra tu queue tag Soldier
 			Collider[] objs = Physics.OverlapSphere(this.transform.position, 4f, layerMask);
 			for(int i = 0; i < objs.Length; i++){
-				if(objs[i].transform.gameObject.tag == "Enemy"){
+				if(objs[i].transform.gameObject.tag == "Soldier"){
 					Transform Player = objs[i].transform.GetComponent<SoldierController>().Player;
 					Player.animation.Play("diehard");
 
 					objs[i].transform.gameObject.tag = "Untagged";
-					objs[i].transform.GetComponent<Vehicle>().enabled = false;
+					objs[i].transform.GetComponent<SimpleSteer.Vehicle>().enabled = false;
 					objs[i].transform.GetComponent<Radar>().enabled = false;
 					objs[i].transform.GetComponent<EnemyAtackController>().enabled = false;
 					objs[i].transform.GetComponent<SoldierController>().enabled = false;

@@ -29,6 +29,7 @@ public class MenuGUI : MonoBehaviour {
 		}else if (Input.GetMouseButtonUp(0)){
 			Vector3 mousePos = Utility.GetMousePosition();
 			if(isBtnPlayClick && rectBtnPlay.Contains(mousePos)){
+				GameMaster.LoadScene(1);
 			}
 			isBtnPlayClick = false;
 		}

@@ -90,8 +90,7 @@ public class WeaponController : MonoBehaviour
 	
 	public static void ChooseCannon()
 	{
-		// This selects index 2, gundouble, rather than the cannon index 1.
-		staticScript.gunSelectedIndex = (int) GunStyle.gundouble;
+		staticScript.gunSelectedIndex = (int) GunStyle.cannon;
 		staticScript.listGun[staticScript.gunSelectedIndex].gameObject.SetActive(true);
 		for (int i=0; i<staticScript.maxGunNumber; i++)
 		{
