@@ -1,0 +1,33 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Runs the example's scenes as the host does: typed commands through Program.Run.
+public abstract class Play
+{
+	protected static void Start(int scene, int level = 1, int unlocked = 0)
+	{
+		Host.Reset();
+		Host.Echo = false;
+		PlayerPrefs.DeleteAll();
+		if (unlocked > 0) PlayerPrefs.SetInt("unlock_Level", unlocked);
+		GameMaster.GameLevel = level;
+		Scenes.Register();
+		Host.Load(scene);
+	}
+
+	protected static void Run(params string[] commands)
+	{
+		foreach (var c in commands) Program.Run(c);
+	}
+
+	protected static void Click(int button, float x, float y) =>
+		Run($"mouse {x} {y}", "frames 1", $"down {button}", "frames 1", $"up {button}", "frames 1");
+
+	protected static T Find<T>(string name = null) where T : Component =>
+		Host.Objects.Where(o => name == null || o.name == name).Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
+
+	protected static string[] Drawn => Host.Drawn.Select(d => d.ToString()).ToArray();
+}
