@@ -7,12 +7,13 @@ using Xunit;
 // Runs the example's scenes as the host does: typed commands through Program.Run.
 public abstract class Play
 {
-	protected static void Start(int scene, int level = 1, int unlocked = 0)
+	protected static void Start(int scene, int level = 1, int unlocked = 0, params (string key, int value)[] saved)
 	{
 		Host.Reset();
 		Host.Echo = false;
 		PlayerPrefs.DeleteAll();
 		if (unlocked > 0) PlayerPrefs.SetInt("unlock_Level", unlocked);
+		foreach (var (key, value) in saved) PlayerPrefs.SetInt(key, value);
 		GameMaster.GameLevel = level;
 		Scenes.Register();
 		Host.Load(scene);

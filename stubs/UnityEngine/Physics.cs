@@ -176,12 +176,14 @@ namespace UnityEngine
 			foreach (var w in wheels)
 			{
 				Vector3 dir = rot * Quaternion.Euler(0, w.steerAngle, 0) * Vector3.forward;
+				dir = new Vector3(dir.x, 0, dir.z).normalized;
 				v += dir * (w.motorTorque / w.radius / body.mass * dt);
 				float along = Vector3.Dot(v, dir), slow = w.brakeTorque / w.radius / body.mass * dt;
 				if (slow > 0) v += dir * ((Math.Abs(along) <= slow ? 0 : along - Math.Sign(along) * slow) - along);
 				if (w.steerAngle != 0) { steer += w.steerAngle; steered++; }
 			}
 			Vector3 fwd = rot * Vector3.forward;
+			fwd = new Vector3(fwd.x, 0, fwd.z).normalized;
 			if (steered > 0)
 			{
 				float yaw = Vector3.Dot(v, fwd) * (float)Math.Tan(steer / steered * Mathf.Deg2Rad) / WheelBase * dt / Mathf.Deg2Rad;
