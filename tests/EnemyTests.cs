@@ -1,0 +1,119 @@
+using System.Linq;
+using SimpleSteer;
+using UnityEngine;
+using Xunit;
+
+public class EnemyTests : Play
+{
+	static GameController Game => GameController.staticScript;
+
+	static void Quiet(int level = 1)
+	{
+		Start(2, level);
+		Run("frames 1");
+		foreach (var t in GameController.ListEnemy().ToList()) { GameController.RemoveEnemy(t); Object.Destroy(t.gameObject); }
+		Game.SoldierNumber = 0;
+		Run("frames 1");
+	}
+
+	static Transform Spawn(Transform prefab, Vector3 at, Vector3 facing)
+	{
+		var t = (Transform)Object.Instantiate(prefab, at, Quaternion.LookRotation(facing));
+		t.gameObject.tag = "Vehicle";
+		t.gameObject.layer = 9;
+		return t;
+	}
+
+	static int FramesUntil(System.Func<bool> done, int max)
+	{
+		for (int i = 1; i <= max; i++) { Run("frames 1"); if (done()) return i; }
+		return -1;
+	}
+
+	static bool Shell() => Host.Objects.Any(o => o.name == "EnemyShell(Clone)");
+
+	[Fact]
+	public void TankDrivesTowardItsSeekTargetAndTurns()
+	{
+		Quiet();
+		var tank = Spawn(Game.prefabTank, new Vector3(0, -3, 40), Vector3.right);
+		tank.GetComponent<SteerWander>().enabled = false;
+		tank.GetComponent<SteerFlee>().enabled = false;
+		tank.GetComponent<SteerSeekAuto>().enabled = true;
+		Run("frames 300");
+		Assert.True(tank.position.z < 37f, tank.position.ToString());
+		Assert.True(Vector3.Angle(tank.forward, Vector3.right) > 20f);
+		Assert.NotEqual(0f, tank.GetComponent<Tank>().WheelLs[0].rpm);
+	}
+
+	[Fact]
+	public void TankFiresShellsOnlyWhileTheLineToTheBoardIsClear()
+	{
+		Quiet();
+		Spawn(Game.prefabTank, new Vector3(0, -3, 20), -Vector3.forward);
+		Assert.True(FramesUntil(Shell, 1500) > 0);
+		Quiet();
+		var wall = new GameObject("Blocker");
+		wall.transform.position = new Vector3(0, 0, 12);
+		wall.AddComponent<BoxCollider>().size = new Vector3(20, 12, 1);
+		Spawn(Game.prefabTank, new Vector3(0, -3, 20), -Vector3.forward);
+		Assert.Equal(-1, FramesUntil(Shell, 1500));
+	}
+
+	[Fact]
+	public void BoatRunsTheSameAttackCycleOnTheWater()
+	{
+		Quiet();
+		var boat = Spawn(Game.prefabBoat, new Vector3(0, -1.9f, 25), -Vector3.forward);
+		Assert.True(FramesUntil(Shell, 1500) > 0);
+		Assert.True(FramesUntil(() => Game.hp < 100, 300) > 0);
+		Assert.Equal(-1.9f, boat.position.y, 2);
+	}
+
+	[Fact]
+	public void GunHelicopterChargesAndFiresBothGunsAtTheTarget()
+	{
+		Quiet();
+		var heli = Spawn(Game.prefabHelicopterGun, new Vector3(0, 8, 50), -Vector3.forward);
+		Assert.True(FramesUntil(() => Host.Objects.Count(o => o.name == "HeliBullet(Clone)") >= 2, 600) > 0);
+		var attack = heli.GetComponent<HelicopterGunAttack>();
+		var right = Host.Objects.Where(o => o.name == "HeliBullet(Clone)").Select(o => o.transform)
+			.OrderBy(t => (t.position - attack.GunRight.position).magnitude).First();
+		Assert.True(Vector3.Angle(right.forward, attack.target - right.position) < 2f);
+		Assert.True(heli.GetComponent<SteerSeekOrigin>().enabled);
+	}
+
+	[Fact]
+	public void RocketHelicopterRocketsSpeedUpAndCostFiveHpAndTwoPoints()
+	{
+		Quiet();
+		InputController.Score = 10;
+		Spawn(Game.prefabHelicopterRocket, new Vector3(0, 9, 50), -Vector3.forward);
+		Assert.True(FramesUntil(() => Host.Objects.Any(o => o.name == "EnemyRocket(Clone)"), 800) > 0);
+		var rocket = Host.Objects.First(o => o.name == "EnemyRocket(Clone)").GetComponent<EnemyRocket>();
+		float speed = rocket.moveSpeed;
+		Run("frames 10");
+		Assert.True(rocket.moveSpeed > speed);
+		Assert.True(FramesUntil(() => Game.hp < 100, 300) > 0);
+		Assert.Equal(95, Game.hp);
+		Assert.Equal(8, InputController.Score);
+	}
+
+	[Fact]
+	public void TransportLandsDropsThreeSoldiersClimbsAndLeaves()
+	{
+		Quiet();
+		Game.hpMax = Game.hp = 100000;
+		var t = Spawn(Game.prefabHelicopterTransport, new Vector3(60, 10, 0), -Vector3.forward);
+		var landing = new Vector3(25, 10, 0);
+		t.GetComponent<SteerArrive>().Target = landing;
+		t.GetComponent<HelicopterTransport>().targetPos = landing;
+		GameController.ListHelicopterTransport().Add(t);
+		int enemyHP = Game.enemyHP;
+		Assert.True(FramesUntil(() => GameController.ListEnemy().Count == 3, 3000) > 0);
+		Assert.Equal(enemyHP + 3, Game.enemyHP);
+		Assert.True(GameController.ListEnemy().All(s => s.gameObject.tag == "Soldier" && s.GetComponent<SteerContact>().enabled));
+		Assert.True(FramesUntil(() => t == null, 6000) > 0);
+		Assert.Empty(GameController.ListHelicopterTransport());
+	}
+}
