@@ -12,7 +12,8 @@ namespace UnityEngine
 		static int nextId;
 		internal int id = ++nextId;
 		internal bool destroyed;
-		public string name = "";
+		string ownName = "";
+		public virtual string name { get => ownName; set => ownName = value; }
 
 		public int GetInstanceID() => id;
 		internal virtual bool IsDead => destroyed;
@@ -46,6 +47,7 @@ namespace UnityEngine
 	{
 		internal GameObject go;
 		public GameObject gameObject => go;
+		public override string name { get => go.name; set => go.name = value; }
 		public Transform transform => go.transform;
 		public string tag { get => go.tag; set => go.tag = value; }
 		public Rigidbody rigidbody => GetComponent<Rigidbody>();
@@ -105,7 +107,7 @@ namespace UnityEngine
 
 		GameObject(GameObject original)
 		{
-			name = original.name + "(Clone)";
+			name = original.name;
 			tag = original.tag;
 			layer = original.layer;
 			activeSelf = original.activeSelf;
@@ -125,7 +127,7 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component, new()
 		{
-			T c = new T { go = this, name = name };
+			T c = new T { go = this };
 			comps.Add(c);
 			if (transform != null) Scene.Refresh(this);
 			return c;

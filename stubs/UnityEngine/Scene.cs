@@ -149,6 +149,7 @@ namespace UnityEngine
 			foreach (var cc in map.Values.OfType<Component>()) Remap(cc, map);
 			root.transform.par = null;
 			root.activeSelf = true;
+			root.name += "(Clone)";
 			root.transform.lp = position;
 			root.transform.lr = rotation;
 			root.transform.localScale = source.transform.lossyScale;
