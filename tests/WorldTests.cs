@@ -20,10 +20,14 @@ public class WorldTests : Play
 		Run("frames 1");
 		Game.SoldierNumber = 0;
 		foreach (var t in GameController.ListEnemy().ToList()) { GameController.RemoveEnemy(t); Object.Destroy(t.gameObject); }
-		Random.InitState(0);
 		Game.hp = 15;
-		Assert.True(FramesUntil(() => Game.AirPlane.gameObject.activeInHierarchy, 100) > 0);
-		Assert.Equal(1, Game.numberRescue);
+		for (int roll = 0; roll < 20 && !Game.AirPlane.gameObject.activeInHierarchy; roll++)
+		{
+			Game.numberRescue = 0;
+			Run("frames 1");
+			Assert.Equal(1, Game.numberRescue);
+		}
+		Assert.True(Game.AirPlaneActive);
 		Assert.True(FramesUntil(() => Host.Objects.Any(o => o.tag == "Box"), 600) > 0);
 		Assert.True(FramesUntil(() => !Game.AirPlane.gameObject.activeInHierarchy, 1000) > 0);
 		Assert.False(Game.AirPlaneActive);

@@ -182,7 +182,12 @@ namespace UnityEngine
 
 		static void Each(List<MonoBehaviour> list, string message)
 		{
-			foreach (var b in list) if (b.live && !b.IsDead) Send(b, message);
+			foreach (var b in list)
+			{
+				if (!b.live || b.IsDead) continue;
+				if (!b.started) { b.started = true; Send(b, "Start"); }
+				Send(b, message);
+			}
 		}
 
 		internal static void Frame()
