@@ -4,8 +4,6 @@ using Xunit;
 
 public class BattleTests : Play
 {
-	static GameController Game => GameController.staticScript;
-
 	static string Label(int index) => Host.Drawn.Where(d => d.Texture == null).Select(d => d.Text).ElementAt(index);
 
 	[Fact]

@@ -4,18 +4,6 @@ using Xunit;
 
 public class CombatTests : Play
 {
-	static GameController Game => GameController.staticScript;
-
-	// A battle with no waves, so each test sets up the few objects it needs.
-	static void Quiet(int level = 1)
-	{
-		Start(2, level);
-		Run("frames 1");
-		foreach (var t in GameController.ListEnemy().ToList()) { GameController.RemoveEnemy(t); Object.Destroy(t.gameObject); }
-		Game.SoldierNumber = 0;
-		Run("frames 1");
-	}
-
 	static Transform Spawn(Transform prefab, Vector3 at, bool listed = true)
 	{
 		var t = (Transform)Object.Instantiate(prefab, at, Quaternion.identity);

@@ -5,29 +5,12 @@ using Xunit;
 
 public class EnemyTests : Play
 {
-	static GameController Game => GameController.staticScript;
-
-	static void Quiet(int level = 1)
-	{
-		Start(2, level);
-		Run("frames 1");
-		foreach (var t in GameController.ListEnemy().ToList()) { GameController.RemoveEnemy(t); Object.Destroy(t.gameObject); }
-		Game.SoldierNumber = 0;
-		Run("frames 1");
-	}
-
 	static Transform Spawn(Transform prefab, Vector3 at, Vector3 facing)
 	{
 		var t = (Transform)Object.Instantiate(prefab, at, Quaternion.LookRotation(facing));
 		t.gameObject.tag = "Vehicle";
 		t.gameObject.layer = 9;
 		return t;
-	}
-
-	static int FramesUntil(System.Func<bool> done, int max)
-	{
-		for (int i = 1; i <= max; i++) { Run("frames 1"); if (done()) return i; }
-		return -1;
 	}
 
 	static bool Shell() => Host.Objects.Any(o => o.name == "EnemyShell(Clone)");

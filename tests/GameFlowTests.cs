@@ -4,7 +4,6 @@ using Xunit;
 
 public class GameFlowTests : Play
 {
-	static GameController Game => GameController.staticScript;
 	static PauseMenu Menu => Game.MenuObject.GetComponent<PauseMenu>();
 
 	static void Battle(int level = 1, int unlocked = 1)

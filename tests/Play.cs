@@ -19,6 +19,24 @@ public abstract class Play
 		Host.Load(scene);
 	}
 
+	protected static GameController Game => GameController.staticScript;
+
+	// A battle with no waves, so each test sets up the few objects it needs.
+	protected static void Quiet()
+	{
+		Start(2);
+		Run("frames 1");
+		foreach (var t in GameController.ListEnemy().ToList()) { GameController.RemoveEnemy(t); Object.Destroy(t.gameObject); }
+		Game.SoldierNumber = 0;
+		Run("frames 1");
+	}
+
+	protected static int FramesUntil(System.Func<bool> done, int max)
+	{
+		for (int i = 1; i <= max; i++) { Run("frames 1"); if (done()) return i; }
+		return -1;
+	}
+
 	protected static void Run(params string[] commands)
 	{
 		foreach (var c in commands) Program.Run(c);

@@ -4,17 +4,6 @@ using Xunit;
 
 public class WeaponTests : Play
 {
-	static GameController Game => GameController.staticScript;
-
-	static void Quiet()
-	{
-		Start(2);
-		Run("frames 1");
-		foreach (var t in GameController.ListEnemy().ToList()) { GameController.RemoveEnemy(t); Object.Destroy(t.gameObject); }
-		Game.SoldierNumber = 0;
-		Run("frames 1");
-	}
-
 	[Fact]
 	public void RocketButtonSpendsAMissileThatHomesOnAHelicopterInItsCone()
 	{

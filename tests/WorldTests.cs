@@ -5,14 +5,6 @@ using Xunit;
 
 public class WorldTests : Play
 {
-	static GameController Game => GameController.staticScript;
-
-	static int FramesUntil(System.Func<bool> done, int max)
-	{
-		for (int i = 1; i <= max; i++) { Run("frames 1"); if (done()) return i; }
-		return -1;
-	}
-
 	[Fact]
 	public void LowHpCallsTheRescuePlaneWhichDropsEightCratesThatVanishOnLanding()
 	{
