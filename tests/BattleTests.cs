@@ -82,9 +82,9 @@ public class BattleTests : Play
 		Assert.Equal(209, Game.BulletNumber);
 		var camera = Game.mainCamera;
 		Run("touch 0 300 400", "frames 1");
-		var before = camera.rotation;
+		var before = camera.forward;
 		Run("touch 0 340 400", "frames 1", "touch 0 380 400", "frames 1");
-		Assert.True(Quaternion.Angle(before, camera.rotation) > 1f);
+		Assert.True(Vector3.Angle(before, camera.forward) > 1f);
 		Assert.Equal(209, Game.BulletNumber);
 	}
 
