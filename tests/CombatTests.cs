@@ -4,22 +4,13 @@ using Xunit;
 
 public class CombatTests : Play
 {
-	static Transform Spawn(Transform prefab, Vector3 at, bool listed = true)
-	{
-		var t = (Transform)Object.Instantiate(prefab, at, Quaternion.identity);
-		t.gameObject.tag = "Soldier";
-		t.gameObject.layer = 9;
-		if (listed) GameController.ListEnemy().Add(t);
-		return t;
-	}
-
 	static void Aim(Vector3 at) { Game.mainCamera.forward = at - Game.mainCamera.position; }
 
 	[Fact]
 	public void GunShotThatReachesASoldierKillsItForFivePointsAndShrinksTheEnemyBar()
 	{
 		Quiet();
-		var soldier = Spawn(Game.prefabEnemy, new Vector3(0, -3, 20));
+		var soldier = SpawnSoldier(new Vector3(0, -3, 20));
 		Run("frames 20");
 		Aim(soldier.position + new Vector3(0, 1, 0));
 		WeaponController.Fire();
@@ -34,8 +25,8 @@ public class CombatTests : Play
 	public void ProjectileSplashDamagesEverySoldierInRange()
 	{
 		Quiet();
-		var a = Spawn(Game.prefabEnemy, new Vector3(1.5f, -3, 15));
-		var b = Spawn(Game.prefabEnemy, new Vector3(-1.5f, -3, 15));
+		var a = SpawnSoldier(new Vector3(1.5f, -3, 15));
+		var b = SpawnSoldier(new Vector3(-1.5f, -3, 15));
 		Run("frames 20");
 		WeaponController.ChangeWeapon();
 		Aim(new Vector3(0, -3, 15));
@@ -79,7 +70,7 @@ public class CombatTests : Play
 	{
 		Quiet();
 		InputController.Score = 10;
-		var soldier = Spawn(Game.prefabEnemy, new Vector3(0, -3, 25));
+		var soldier = SpawnSoldier(new Vector3(0, -3, 25));
 		Run("frames 400");
 		Assert.True((soldier.position - new Vector3(0, -3, 0)).magnitude < 20f);
 		Assert.True(Game.hp < 100);

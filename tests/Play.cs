@@ -31,6 +31,16 @@ public abstract class Play
 		Run("frames 1");
 	}
 
+	// A soldier placed as GameController spawns one: tagged, on the enemy layer, in the enemy list.
+	protected static Transform SpawnSoldier(Vector3 at)
+	{
+		var t = (Transform)Object.Instantiate(Game.prefabEnemy, at, Quaternion.identity);
+		t.gameObject.tag = "Soldier";
+		t.gameObject.layer = 9;
+		GameController.ListEnemy().Add(t);
+		return t;
+	}
+
 	protected static int FramesUntil(System.Func<bool> done, int max)
 	{
 		for (int i = 1; i <= max; i++) { Run("frames 1"); if (done()) return i; }

@@ -64,9 +64,9 @@ public class WeaponTests : Play
 	public void GrenadeLandingKillsTheSoldiersNearby()
 	{
 		Quiet();
-		var near = (Transform)Object.Instantiate(Game.prefabEnemy, new Vector3(0, -3, 10), Quaternion.identity);
-		var far = (Transform)Object.Instantiate(Game.prefabEnemy, new Vector3(12, -3, 10), Quaternion.identity);
-		foreach (var s in new[] { near, far }) { s.gameObject.tag = "Soldier"; s.gameObject.layer = 9; GameController.ListEnemy().Add(s); s.GetComponent<SimpleSteer.Vehicle>().MaxSpeed = 0; }
+		var near = SpawnSoldier(new Vector3(0, -3, 10));
+		var far = SpawnSoldier(new Vector3(12, -3, 10));
+		foreach (var s in new[] { near, far }) s.GetComponent<SimpleSteer.Vehicle>().MaxSpeed = 0;
 		Game.mainCamera.forward = new Vector3(0, -3, 10) - Game.mainCamera.position;
 		WeaponController.useGrenade();
 		Run("frames 60");
