@@ -38,7 +38,7 @@ namespace UnityEngine
 			{
 				if (!(c is Behaviour b) || b.destroyed) continue;
 				if (active && !b.awoken) { b.awoken = true; Send(b, "Awake"); }
-				bool live = active && b.enabledSelf && !b.destroyed && !go.destroyed;
+				bool live = active && b.enabledSelf;
 				if (live == b.live) continue;
 				b.live = live;
 				Send(b, live ? "OnEnable" : "OnDisable");
@@ -180,12 +180,20 @@ namespace UnityEngine
 		static List<MonoBehaviour> Live() =>
 			objects.ToList().SelectMany(o => o.comps.OfType<MonoBehaviour>()).Where(b => b.live).ToList();
 
+		// Start runs once, before the first other message a behaviour gets.
+		static void StartOnce(MonoBehaviour b)
+		{
+			if (b.started) return;
+			b.started = true;
+			Send(b, "Start");
+		}
+
 		static void Each(List<MonoBehaviour> list, string message)
 		{
 			foreach (var b in list)
 			{
 				if (!b.live || b.IsDead) continue;
-				if (!b.started) { b.started = true; Send(b, "Start"); }
+				StartOnce(b);
 				Send(b, message);
 			}
 		}
@@ -196,7 +204,7 @@ namespace UnityEngine
 			Time.BeginFrame();
 			Input.BeginFrame();
 			FlushPending();
-			foreach (var b in Live()) if (b.live && !b.started) { b.started = true; Send(b, "Start"); }
+			foreach (var b in Live()) if (b.live) StartOnce(b);
 			Each(Live(), "Update");
 			foreach (var t in tickers.ToList()) t();
 			foreach (var c in coroutines.ToList())
