@@ -65,7 +65,7 @@ public class CameraController : MonoBehaviour
                 {
                     // Reads only the finger InputController assigned to the camera, so other
                     // touches can work other controls.
-                    Touch touch = Input.GetTouch ( InputController.FingerForCamera );
+                    Touch touch = System.Array.Find(Input.touches, f => f.fingerId == InputController.FingerForCamera);
                     if( touch.phase == TouchPhase.Moved ){
 					    // Example: a 10-pixel move at 0.016 s per frame with speed 60 turns about
 					    // 9.6 degrees.

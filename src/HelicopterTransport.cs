@@ -28,8 +28,8 @@ public class HelicopterTransport : Vehicle {
 			GameController.ListEnemy().Add(prefab);			
 			GameController.EnemyHP+=1;
 			if (GameController.EnemyHPMax<GameController.EnemyHP) GameController.EnemyHPMax = GameController.EnemyHP;
-			InputController.SetHPEnemyValue(GameController.EnemyHP);
 			InputController.HPEnemyMax  = GameController.EnemyHPMax;
+			InputController.SetHPEnemyValue(GameController.EnemyHP);
 			yield return new WaitForSeconds(1);
 			++i;
 		}

@@ -329,11 +329,12 @@ public class InputController : MonoBehaviour {
 								}
 								
 								
-							// Any release of the button finger clears it and the rocket, weapon
-							// and pause flags, whether or not the action fired.
+							// Any release of the button finger clears it and the rocket, flare,
+							// weapon and pause flags, whether or not the action fired.
 							if(topTouches[i].fingerId == fingerForButton){
 								fingerForButton = -1;
 								isBtnRocketClick = false;
+								isBtnFlareClick = false;
 								isBtnChangeWeaponClick = false;
 								isBtnPauseClick = false;
 							}
@@ -354,7 +355,7 @@ public class InputController : MonoBehaviour {
 				// countdown takes about 18 frames, giving roughly three shots a second.
 				if(fingerForGun > -1){
 					timePerBulletCountDown -= Time.deltaTime;
-					Touch touch = Input.GetTouch(fingerForGun);
+					Touch touch = System.Array.Find(Input.touches, f => f.fingerId == fingerForGun);
 					if(touch.phase == TouchPhase.Began){
 						timePerBulletCountDown = timePerBulletMax;
 						WeaponController.Fire();
@@ -657,7 +658,7 @@ public class InputController : MonoBehaviour {
 			case RuntimePlatform.IPhonePlayer:
 			case RuntimePlatform.Android:
 				if(Input.touchCount>0 && fingerForCamera > -1){
-					Touch t = Input.GetTouch(fingerForCamera);
+					Touch t = System.Array.Find(Input.touches, f => f.fingerId == fingerForCamera);
 					if(t.phase == TouchPhase.Moved){
 						xDeg += t.deltaPosition.x*Time.deltaTime*xSpeed;
 						// An upward drag lowers yDeg, and a smaller Euler x angle pitches the

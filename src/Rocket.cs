@@ -12,7 +12,7 @@ public class Rocket : Weapon {
         if(Physics.Raycast(myCamera.position, myCamera.forward, out rcHit, 300f)) {
             newAmmo.forward = (rcHit.point - myCamera.position).normalized;
             
-            if(rcHit.transform.gameObject.tag == "Enemy"|| rcHit.transform.gameObject.tag == "Helicopter") {
+            if(rcHit.transform.gameObject.tag == "Soldier"|| rcHit.transform.gameObject.tag == "Vehicle") {
                 newAmmo.SendMessage("addTarget", rcHit.transform, SendMessageOptions.DontRequireReceiver);
             }
         }

@@ -86,6 +86,26 @@ public class BattleTests : Play
 		Run("touch 0 340 400", "frames 1", "touch 0 380 400", "frames 1");
 		Assert.True(Vector3.Angle(before, camera.forward) > 1f);
 		Assert.Equal(209, Game.BulletNumber);
+		// Fingers are found by id: the gun finger 1 goes on firing once finger 0 lifts, and the
+		// camera finger 1 goes on turning.
+		Run("touch 1 900 400", "frames 1", "lift 0", "frames 40", "lift 1", "frames 1");
+		Assert.Equal(206, Game.BulletNumber);
+		Run("touch 0 900 400", "frames 1", "touch 1 300 400", "frames 1", "lift 0", "frames 1");
+		before = camera.forward;
+		Run("touch 1 340 400", "frames 1", "touch 1 380 400", "frames 1");
+		Assert.True(Vector3.Angle(before, camera.forward) > 1f);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void OnAndroidAButtonActsOnlyWhenItsFingerLiftsOnIt()
+	{
+		Start(2);
+		Run("platform android", "frames 2", "touch 0 1224 510", "frames 1", "touch 0 900 300", "frames 1", "lift 0", "frames 1");
+		Assert.Contains(Host.Drawn, d => d.Texture == "textBtnFlare");
+		Run("touch 0 1224 360", "frames 1", "touch 0 1224 510", "frames 1", "lift 0", "frames 1");
+		Assert.Equal(2, Game.FlareNumber);
+		Assert.Equal(3, Game.MissileNumber);
 	}
 
 	[Fact]

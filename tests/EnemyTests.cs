@@ -95,6 +95,7 @@ public class EnemyTests : Play
 		int enemyHP = Game.enemyHP;
 		Assert.True(FramesUntil(() => GameController.ListEnemy().Count == 3, 3000) > 0);
 		Assert.Equal(enemyHP + 3, Game.enemyHP);
+		Assert.True(Host.Drawn.Single(d => d.Texture == "textHPBarRed").Rect.width <= 293f);
 		Assert.True(GameController.ListEnemy().All(s => s.gameObject.tag == "Soldier" && s.GetComponent<SteerContact>().enabled));
 		Assert.True(FramesUntil(() => t == null, 6000) > 0);
 		Assert.Empty(GameController.ListHelicopterTransport());

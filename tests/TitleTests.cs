@@ -15,6 +15,16 @@ public class TitleTests : Play
 	}
 
 	[Fact]
+	public void OnAndroidATouchPressesAndReleasesPlay()
+	{
+		Start(0);
+		Run("platform android", "frames 1", "touch 0 640 360", "frames 1");
+		Assert.Contains(Drawn, d => d.StartsWith("textPlayActive"));
+		Run("lift 0", "frames 1");
+		Assert.Contains("scene 1 loaded", Host.Lines);
+	}
+
+	[Fact]
 	public void ReleaseAwayFromPlayStaysOnTitle()
 	{
 		Start(0);

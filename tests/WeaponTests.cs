@@ -24,7 +24,7 @@ public class WeaponTests : Play
 	}
 
 	[Fact]
-	public void MissileIgnoresHelicoptersOutsideItsCone()
+	public void MissileIgnoresHelicoptersOutsideItsConeAndLocksOnTheEnemyUnderTheCrosshair()
 	{
 		Quiet();
 		var heli = (Transform)Object.Instantiate(Game.prefabHelicopterGun, new Vector3(40, 12, 10), Quaternion.identity);
@@ -32,6 +32,10 @@ public class WeaponTests : Play
 		WeaponController.useRocket();
 		Run("frames 1");
 		Assert.Null(Host.Objects.Single(o => o.name == "Missile(Clone)").GetComponent<Missile>().target);
+		var soldier = SpawnSoldier(new Vector3(-20, -3, 20));
+		Game.mainCamera.forward = soldier.position - Game.mainCamera.position;
+		WeaponController.useRocket();
+		Assert.Same(soldier, Host.Objects.Last(o => o.name == "Missile(Clone)").GetComponent<Missile>().target);
 	}
 
 	[Fact]

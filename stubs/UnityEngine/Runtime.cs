@@ -262,6 +262,10 @@ namespace UnityEngine
 				if (t.phase != TouchPhase.Ended && !fingers.ContainsKey(t.fingerId))
 					list.Add(new Touch { fingerId = t.fingerId, phase = TouchPhase.Ended, position = t.position });
 			frameTouches = list.OrderBy(t => t.fingerId).ToArray();
+			// As the engine does by default, the first finger moves the mouse and holds button 0.
+			if (frameTouches.Length == 0) return;
+			mouse = new Vector3(frameTouches[0].position.x, frameTouches[0].position.y, 0);
+			held[0] |= frameTouches[0].phase != TouchPhase.Ended;
 		}
 
 		internal static void Reset()
