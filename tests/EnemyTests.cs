@@ -16,25 +16,26 @@ public class EnemyTests : Play
 	static bool Shell() => Host.Objects.Any(o => o.name == "EnemyShell(Clone)");
 
 	[Fact]
-	public void TankDrivesTowardItsSeekTargetAndTurns()
+	public void TankFromItsSpawnPointSeeksStopsWithinThirtyAimsShellsTheBoardAndWandersAgain()
 	{
-		Quiet();
-		var tank = Spawn(Game.prefabTank, new Vector3(0, -3, 40), Vector3.right);
-		tank.GetComponent<SteerWander>().enabled = false;
-		tank.GetComponent<SteerFlee>().enabled = false;
-		tank.GetComponent<SteerSeekAuto>().enabled = true;
-		Run("frames 300");
-		Assert.True(tank.position.z < 37f, tank.position.ToString());
-		Assert.True(Vector3.Angle(tank.forward, Vector3.right) > 20f);
+		Quiet(level: 3);
+		var tank = GameController.ListTank().Single();
+		Assert.True((tank.position - new Vector3(0, tank.position.y, 0)).magnitude > 50f);
+		InputController.Score = 100;
+		Assert.True(FramesUntil(Shell, 6000) > 0);
+		var attack = tank.GetComponent<TankAttackController>();
+		Vector3 aim = attack.target - attack.Turret.position, gun = attack.Turret.forward;
+		Assert.True((tank.position - attack.target).magnitude < 30f);
+		Assert.True(Vector3.Angle(new Vector3(gun.x, 0, gun.z), new Vector3(aim.x, 0, aim.z)) < 10f);
 		Assert.NotEqual(0f, tank.GetComponent<Tank>().WheelLs[0].rpm);
+		Assert.True(FramesUntil(() => Game.hp < 100, 300) > 0);
+		Assert.Equal((95, 98), (Game.hp, InputController.Score));
+		Assert.True(FramesUntil(() => tank.GetComponent<SteerWander>().enabled, 400) > 0);
 	}
 
 	[Fact]
-	public void TankFiresShellsOnlyWhileTheLineToTheBoardIsClear()
+	public void TankHoldsFireWhileAWallBlocksTheLineToTheBoard()
 	{
-		Quiet();
-		Spawn(Game.prefabTank, new Vector3(0, -3, 20), -Vector3.forward);
-		Assert.True(FramesUntil(Shell, 1500) > 0);
 		Quiet();
 		var wall = new GameObject("Blocker");
 		wall.transform.position = new Vector3(0, 0, 12);

@@ -22,9 +22,9 @@ public abstract class Play
 	protected static GameController Game => GameController.staticScript;
 
 	// A battle with no waves, so each test sets up the few objects it needs.
-	protected static void Quiet()
+	protected static void Quiet(int level = 1)
 	{
-		Start(2);
+		Start(2, level);
 		Run("frames 1");
 		foreach (var t in GameController.ListEnemy().ToList()) { GameController.RemoveEnemy(t); Object.Destroy(t.gameObject); }
 		Game.SoldierNumber = 0;

@@ -104,7 +104,6 @@ namespace UnityEngine
 	public static class Physics
 	{
 		internal static HashSet<(int, int)> contacts = new HashSet<(int, int)>();
-		const float WheelBase = 2.5f;
 
 		static List<Collider> Boxes(int mask) => Scene.objects.Where(o => o.activeInHierarchy && ((1 << o.layer) & mask) != 0)
 			.SelectMany(o => o.comps.OfType<Collider>()).Where(c => c.Box(out _, out _)).ToList();
@@ -186,7 +185,11 @@ namespace UnityEngine
 			fwd = new Vector3(fwd.x, 0, fwd.z).normalized;
 			if (steered > 0)
 			{
-				float yaw = Vector3.Dot(v, fwd) * (float)Math.Tan(steer / steered * Mathf.Deg2Rad) / WheelBase * dt / Mathf.Deg2Rad;
+				// The body turns about the line of its fixed wheels (its centre if all steer), so the
+				// wheelbase is how far the steered wheels stand ahead of that line.
+				float Ahead(IEnumerable<WheelCollider> ws) => ws.Any() ? ws.Average(w => Vector3.Dot(w.transform.position - body.position, fwd)) : 0f;
+				float wheelBase = Ahead(wheels.Where(w => w.steerAngle != 0)) - Ahead(wheels.Where(w => w.steerAngle == 0));
+				float yaw = Vector3.Dot(v, fwd) * (float)Math.Tan(steer / steered * Mathf.Deg2Rad) / wheelBase * dt / Mathf.Deg2Rad;
 				Quaternion turn = Quaternion.Euler(0, yaw, 0);
 				body.transform.rotation = turn * rot;
 				fwd = turn * fwd;
