@@ -4,23 +4,17 @@ using Xunit;
 
 public class TitleTests : Play
 {
-	[Fact]
-	public void PressOnPlayShowsActiveTextureAndReleaseOpensLevelList()
+	// With the mouse, and on a phone with a finger alone, which the engine turns into button 0.
+	[Theory]
+	[InlineData("mouse 640 360,frames 1,down 0", "up 0")]
+	[InlineData("platform android,frames 1,touch 0 640 360", "lift 0")]
+	public void PressOnPlayShowsActiveTextureAndReleaseOpensLevelList(string press, string release)
 	{
 		Start(0);
-		Run("mouse 640 360", "frames 1", "down 0", "frames 1");
+		Run(press.Split(','));
+		Run("frames 1");
 		Assert.Contains(Drawn, d => d.StartsWith("textPlayActive"));
-		Run("up 0", "frames 1");
-		Assert.Contains("scene 1 loaded", Host.Lines);
-	}
-
-	[Fact]
-	public void OnAndroidATouchPressesAndReleasesPlay()
-	{
-		Start(0);
-		Run("platform android", "frames 1", "touch 0 640 360", "frames 1");
-		Assert.Contains(Drawn, d => d.StartsWith("textPlayActive"));
-		Run("lift 0", "frames 1");
+		Run(release, "frames 1");
 		Assert.Contains("scene 1 loaded", Host.Lines);
 	}
 
