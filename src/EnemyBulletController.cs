@@ -1,5 +1,6 @@
 /*
- * Enemy bullet that lasts three seconds. On touching a Board-tagged collider it costs the player
+ * Enemy bullet that lasts three seconds. On touching a Board-tagged collider with no Rigidbody (enemy
+ * rounds carry the Board tag too, but fly on a Rigidbody) it costs the player
  * one score point and one HP, refreshes the HP display, shows the small hit effect and removes
  * itself.
  */
@@ -18,7 +19,7 @@ public class EnemyBulletController : MonoBehaviour {
     }
     void OnTriggerEnter(Collider orther) {
         //neu cham lat vao Board
-        if (orther.gameObject.tag == "Board") {
+        if (orther.gameObject.tag == "Board" && orther.rigidbody == null) {
             //laoi tru 1 diem
             InputController.Score--;
             //tru 1 mang

@@ -1,6 +1,7 @@
 /*
- * Heavier enemy shot that lasts three seconds. On hitting a Board-tagged collider it costs two
- * score points and five HP, then shows the full hit effect and destroys itself.
+ * Heavier enemy shot that lasts three seconds. On hitting a Board-tagged collider with no Rigidbody
+ * (not another enemy round) it costs two score points and five HP, then shows the full hit effect
+ * and destroys itself.
  */
 using UnityEngine;
 
@@ -20,7 +21,7 @@ public class EnemyProjectileController : MonoBehaviour {
     void OnTriggerEnter(Collider orther)
     {
         //neu cham lat vao Board
-        if (orther.gameObject.tag == "Board")
+        if (orther.gameObject.tag == "Board" && orther.rigidbody == null)
         {
             //laoi tru 2 diem
             InputController.Score -= 2;

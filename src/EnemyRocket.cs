@@ -1,7 +1,7 @@
 /*
  * Rocket that flies along its own forward axis at a steadily rising speed and disappears after ten
- * seconds. On reaching a Board-tagged collider it takes two score points and five HP from the
- * player.
+ * seconds. On reaching a Board-tagged collider with no Rigidbody (not another enemy round) it takes
+ * two score points and five HP from the player.
  */
 using UnityEngine;
 
@@ -31,7 +31,7 @@ public class EnemyRocket : MonoBehaviour {
     void OnTriggerEnter(Collider orther)
     {
         //neu cham lat vao Board
-        if (orther.gameObject.tag == "Board")
+        if (orther.gameObject.tag == "Board" && orther.rigidbody == null)
         {
             //laoi tru 2 diem
             InputController.Score -= 2;

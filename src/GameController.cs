@@ -408,6 +408,8 @@ public class GameController : MonoBehaviour {
                 }
             }
         }
+
+        if (shake_intensity > 0) Shaking();
 	}
 
 	public static List<Transform> ListEnemy()
@@ -473,10 +475,12 @@ public class GameController : MonoBehaviour {
 		}
 		set
 		{
+			int before = staticScript.hp;
 			staticScript.hp = value;
 			
+			// Only the fall to zero closes the game; hits taken before the menu shows do not close it again.
 			if(staticScript.hp <= 0) {
-				CloseGame(3f, false);
+				if(before > 0) CloseGame(3f, false);
 			} else if(staticScript.hp > staticScript.hpMax) {
 				staticScript.hp = staticScript.hpMax;
 			}
@@ -491,10 +495,11 @@ public class GameController : MonoBehaviour {
 		}
 		set
 		{
+			int before = staticScript.enemyHP;
 			staticScript.enemyHP = value;
 			
 			if(staticScript.enemyHP <= 0) {
-				CloseGame(3f, true);
+				if(before > 0) CloseGame(3f, true);
 			}
 		}
 	}

@@ -64,7 +64,7 @@ public class PauseMenu : MonoBehaviour {
                 isBtnReplayClick = true;
             }
             else
-            if(rectBtnPlay.Contains(mousePos)) {
+            if(PauseStatus != 2 && rectBtnPlay.Contains(mousePos)) {
                 isBtnPlayClick = true;
             }
             else

@@ -164,8 +164,8 @@ public class WeaponController : MonoBehaviour
 		}
 		else truongbanmoi = staticScript.camera.forward;
 		
-		// The direction is then rotated 30 degrees about the world z axis.
-		truongbanmoi = Quaternion.Euler(0, 0, 30) * truongbanmoi;
+		// The direction is then tilted 30 degrees upward, whichever way it faces.
+		truongbanmoi = Quaternion.LookRotation(truongbanmoi) * (Quaternion.Euler(-30, 0, 0) * Vector3.forward);
 			
 		// The grenade spawns 0.5 to the left of and 0.5 below the camera.
 		Transform clone = Instantiate(staticScript.PrefabLuudan, 

@@ -70,6 +70,14 @@ public class CombatTests : Play
 	{
 		Quiet();
 		InputController.Score = 10;
+		foreach (float x in new[] { -2f, 2f })
+		{
+			var round = (Transform)Object.Instantiate(Game.prefabEnemy.GetComponent<EnemyAtackController>().PrefabBullet, new Vector3(x, 2, 20), Quaternion.identity);
+			round.gameObject.tag = "Board";
+			round.GetComponent<Rigidbody>().velocity = new Vector3(-10 * x, 0, 0);
+		}
+		Run("frames 10");
+		Assert.Equal(100, Game.hp);
 		var soldier = SpawnSoldier(new Vector3(0, -3, 25));
 		Run("frames 400");
 		Assert.True((soldier.position - new Vector3(0, -3, 0)).magnitude < 20f);

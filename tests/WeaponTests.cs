@@ -71,7 +71,7 @@ public class WeaponTests : Play
 		var near = SpawnSoldier(new Vector3(0, -3, 10));
 		var far = SpawnSoldier(new Vector3(12, -3, 10));
 		foreach (var s in new[] { near, far }) s.GetComponent<SimpleSteer.Vehicle>().MaxSpeed = 0;
-		Game.mainCamera.forward = new Vector3(0, -3, 10) - Game.mainCamera.position;
+		Game.mainCamera.forward = new Vector3(0, -3, 4.6f) - Game.mainCamera.position;
 		WeaponController.useGrenade();
 		Run("frames 60");
 		Assert.Equal("Untagged", near.gameObject.tag);

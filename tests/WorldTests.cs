@@ -68,6 +68,9 @@ public class WorldTests : Play
 		Assert.Contains(b.GetComponent<SimpleSteer.Vehicle>(), radar.Vehicles);
 		Assert.Contains(wall.GetComponent<Wall>(), radar.Walls);
 		Assert.NotEqual(Vector3.zero, a.GetComponent<SteerSeparation>().Force);
+		a.forward = Vector3.forward;
+		wall.transform.position = a.position + Vector3.forward;
+		Assert.Equal(2f, a.GetComponent<SteerWallAvoidance>().Force.magnitude, 3);
 	}
 
 	[Fact]
@@ -79,6 +82,9 @@ public class WorldTests : Play
 		Run("frames 200");
 		Assert.True((drone.position - start).magnitude > 5f);
 		Assert.NotEqual(Vector3.zero, drone.GetComponent<AutonomousVehicle>().SteeringForce);
+		drone.GetComponent<SteerPathFollow>().Path = new Vector3[0];
+		Run("frames 20");
+		Assert.Empty(Host.Errors);
 		drone.GetComponent<AutonomousVehicle>().enabled = false;
 		var stopped = drone.position;
 		Run("frames 20");

@@ -21,6 +21,10 @@ namespace SimpleSteer
 				{
 					this.currentPoint = 0;
 				}
+				else
+				{
+					this.currentPoint = -1;
+				}
 			}
 		}
 

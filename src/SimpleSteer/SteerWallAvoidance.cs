@@ -81,7 +81,7 @@ namespace SimpleSteer
 						closestPoint = hit.point;
 						closestNormal = hit.normal;
 
-						desiredVelocity = closestNormal * (rayDirections[i] - closestPoint).magnitude * 2f;
+						desiredVelocity = closestNormal * (this.Vehicle.Pos() + rayDirections[i] - closestPoint).magnitude * 2f;
 
 						Debug.DrawLine(this.Vehicle.Pos() + Vector3.up * 0.4f, this.Vehicle.Pos() + Vector3.up * 0.4f + desiredVelocity * this.Weight, Color.red);
 
@@ -122,7 +122,7 @@ namespace SimpleSteer
 
 				if (wallIndexCollided >= 0)
 				{
-					desiredVelocity = closestNormal * (rayDirections[i] - closestPoint).magnitude;
+					desiredVelocity = closestNormal * (this.Vehicle.Pos() + rayDirections[i] - closestPoint).magnitude;
 
 					Debug.DrawLine(this.Vehicle.Pos() + Vector3.up * 0.4f, this.Vehicle.Pos() + Vector3.up * 0.4f + desiredVelocity * this.Weight, Color.yellow);
 					return desiredVelocity;
