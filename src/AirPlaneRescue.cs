@@ -32,7 +32,6 @@ public class AirPlaneRescue : MonoBehaviour {
 		// The exit point is fixed here and replaces whatever the inspector set.
 		to = new Vector3(-100,30,-25);
 		gameObject.GetComponent<SimpleSteer.SteerSeekAuto>().Target = to;
-		Vector3 dir = transform.TransformPoint(new Vector3(-100,30,-25));
 	}
 
 	void Update() {
@@ -71,13 +70,13 @@ public class AirPlaneRescue : MonoBehaviour {
 			}
 
 			if(rnd == 0){
-				GameObject box = Instantiate(this.BoxHP, transform.position-transform.forward*5-transform.up*10, Quaternion.identity) as GameObject;
+				Instantiate(this.BoxHP, transform.position-transform.forward*5-transform.up*10, Quaternion.identity);
 			}else if(rnd == 1){
-				GameObject box = Instantiate(this.BoxBullet, transform.position - transform.forward*5-transform.up*10, Quaternion.identity) as GameObject;
+				Instantiate(this.BoxBullet, transform.position - transform.forward*5-transform.up*10, Quaternion.identity);
 			}else if(rnd == 2){
-				GameObject box = Instantiate(this.BoxProjectile, transform.position - transform.forward*5-transform.up*10, Quaternion.identity) as GameObject;
+				Instantiate(this.BoxProjectile, transform.position - transform.forward*5-transform.up*10, Quaternion.identity);
 			}else if(rnd == 3){
-				GameObject box = Instantiate(this.BoxMissile, transform.position - transform.forward*5-transform.up*10, Quaternion.identity) as GameObject;
+				Instantiate(this.BoxMissile, transform.position - transform.forward*5-transform.up*10, Quaternion.identity);
 			}
 
 			// The integer Random.Range gives 3 to 9, so crates fall 0.3 to 0.9 seconds apart.

@@ -261,17 +261,6 @@ public class GameController : MonoBehaviour {
 				if(listBoat.Count < 3) {
 					timeToAddBoat = 15f;
 					
-					List<Vector3> posList = new List<Vector3>() 	
-					{
-						new Vector3(-29.42713f,-1.960482f,-72.27892f),
-						new Vector3(29.00121f,-2.336796f,-72.27892f),
-						new Vector3(64.71032f,-0.1330485f,15.36002f),
-						new Vector3(7.333107f,5.053014f,80.28059f),
-						new Vector3(-42.31649f,1.460909f,55.09612f),
-						new Vector3(-61.57039f,-1.098485f,0.30021f),
-						new Vector3(-61.57039f,-1.024598f,-42.56722f),
-					};
-					
 					for(int i = 0; i < 2; i++) {
 						if(BoatNumber <= 0 || listBoat.Count >= 3) {
 							break;

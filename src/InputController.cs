@@ -161,7 +161,6 @@ public class InputController : MonoBehaviour {
 	/// button is 135 pixels square at x = 1920 - 150 = 1770.
 	/// </summary>
 	void InitRect(){
-		float x_scale = Screen.width/1280f;
 		float y_scale = Screen.height/720f;
 		
 		rectScoreNumber = new Rect(50f*y_scale, 50f*y_scale, 300f*y_scale, 50f*y_scale);

@@ -38,7 +38,6 @@ public class ListLevel : MonoBehaviour {
 		posLevelMenu.x = paddingTopLeft.x;
 		posLevelMenu.y = paddingTopLeft.y;
 
-		int rowItem = LevelNumber/RowLevel;
 		int i = 1;
 
 		//block start 1

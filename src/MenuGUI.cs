@@ -37,7 +37,6 @@ public class MenuGUI : MonoBehaviour {
 
 	void InitRect(){
 		float defaultScreenWidthRatio = Screen.width/1280f;
-		float defaultScreenHeightRatio = Screen.height/720f;
 
 		rectBg = new Rect(0,0, 800*defaultScreenWidthRatio, 600*defaultScreenWidthRatio);
 		rectBg.center = new Vector2(Screen.width/2, Screen.height/2);

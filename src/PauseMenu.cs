@@ -152,8 +152,7 @@ public class PauseMenu : MonoBehaviour {
     }
     
     void InitRect () {
-        float ratioX = (float)Screen.width / 1280f;
-        float ratioY = (float)Screen.height / 720f;
+        float ratioY = Screen.height / 720f;
         
         rectBtnBackground = new Rect(0,0, 900f * ratioY, 600f * ratioY);
         rectBtnBackground.center = new Vector2(Screen.width / 2, Screen.height / 2);
@@ -183,7 +182,7 @@ public class PauseMenu : MonoBehaviour {
         rectBtnRate.center = new Vector2(Screen.width / 2 + 300f * ratioY, Screen.height / 2 - 140 * ratioY);
     }
     void InitStyle() {
-        float ratioY = (float)Screen.height / 720f;
+        float ratioY = Screen.height / 720f;
         
         textScoreStyle = new GUIStyle(MainSkin.GetStyle("ItemText"));
         textScoreStyle.fontSize = Mathf.RoundToInt(80 * ratioY);

@@ -20,7 +20,7 @@ public class PlayGame : MonoBehaviour {
     }
     
     void InitRect () {
-        float ratio = (float)Screen.height / 720f;
+        float ratio = Screen.height / 720f;
         rectBtnPlay = new Rect(0, 0, 128f * ratio, 128f * ratio);
         rectBtnPlay.center = new Vector2(Screen.width / 2, Screen.height / 2);
         

@@ -104,8 +104,6 @@ namespace SimpleSteer
 				if(Transform == null)
 					Transform = GetComponent< Transform >();
 				
-				Vector3 size = Transform.lossyScale;
-				
 				// Draws a blue wire sphere of radius _bRadius centred on the entity, not scaled by
 				// lossyScale.
 				Gizmos.color = Color.blue;

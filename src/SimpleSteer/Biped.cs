@@ -22,7 +22,6 @@ namespace SimpleSteer
 		{
 			//Nếu lực đẩy <0 là đi lui lại
 			Vector3 acceleration = SteeringForce;			//No tinh gia toc = F / m
-			Vector3 calcul = acceleration / m_dMass;
 			
 			// The signed angle from velocity to force picks the turn direction: under 180 rotates
 			// one way about world up, and anything else rotates the other way.

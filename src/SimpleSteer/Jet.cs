@@ -23,7 +23,6 @@ namespace SimpleSteer
 		{
 			//Nếu lực đẩy <0 là đi lui lại
 			Vector3 acceleration = SteeringForce;			//No tinh gia toc = F / m
-			Vector3 calcul = acceleration / m_dMass;
 			
 			// The rotation is only about world up, so a turn never tilts the velocity up or down.
 			float angle = SignedAngleBetween(m_vVelocity, acceleration, Vector3.up);

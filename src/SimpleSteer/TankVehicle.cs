@@ -16,16 +16,8 @@ namespace SimpleSteer
 
 			SteeringForce = SteeringForce.normalized * 4f;
 
-			float Force = desiredVelocity.magnitude;
 			float angle = Vector3.Angle(desiredVelocity, Transform.forward);
 			float SignedAngle = SignedAngleBetween(desiredVelocity, Transform.forward, Vector3.up);
-			float ax = Mathf.Cos(angle * Mathf.PI / 180f) * Force;
-			float az = Mathf.Sin(angle * Mathf.PI / 180f) * Force;
-
-			float pw = 50 * ax;
-			float pa = 5 * az;
-
-			float angleupright = SignedAngleBetween(Transform.up, Vector3.up, Transform.right);
 
 			for (int i = 0; i < WheelL.Length; i++)
 			{
