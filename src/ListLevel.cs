@@ -47,10 +47,10 @@ public class ListLevel : MonoBehaviour {
 				Transform lvl;
 				if(i <= unlockLevel){
 					//unlock level
-					int lldd = mapLelve[i];
-					if(lldd==3 || lldd==4){
+					int tileType = mapLelve[i];
+					if(tileType==3 || tileType==4){
 						lvl = Instantiate(LevelMenu1Prefab, levelPos, Quaternion.identity) as Transform;
-					}else if(lldd==5 || lldd==6){
+					}else if(tileType==5 || tileType==6){
 						lvl = Instantiate(LevelMenu3Prefab, levelPos, Quaternion.identity) as Transform;
 					}else {
 						lvl = Instantiate(LevelMenu5Prefab, levelPos, Quaternion.identity) as Transform;
@@ -59,10 +59,10 @@ public class ListLevel : MonoBehaviour {
 					lvl.GetComponent<LevelMenuController>().IsLocked = false;
 					lvl.GetComponent<LevelMenuController>().SetMaxScore(listMaxScore[i]);
 				}else {
-					int lldd = mapLelve[i];
-					if(lldd==3 || lldd==4){
+					int tileType = mapLelve[i];
+					if(tileType==3 || tileType==4){
 						lvl = Instantiate(LevelMenu1Prefab, levelPos, Quaternion.identity) as Transform;
-					}else if(lldd==5 || lldd==6){
+					}else if(tileType==5 || tileType==6){
 						lvl = Instantiate(LevelMenu3Prefab, levelPos, Quaternion.identity) as Transform;
 					}else {
 						lvl = Instantiate(LevelMenu5Prefab, levelPos, Quaternion.identity) as Transform;
@@ -91,10 +91,10 @@ public class ListLevel : MonoBehaviour {
 				Transform lvl;
 				if(i <= unlockLevel){
 					//unlock level		
-					int lldd = mapLelve[i];
-					if(lldd==3 || lldd==4){
+					int tileType = mapLelve[i];
+					if(tileType==3 || tileType==4){
 						lvl = Instantiate(LevelMenu1Prefab, levelPos, Quaternion.identity) as Transform;
-					}else if(lldd==5 || lldd==6){
+					}else if(tileType==5 || tileType==6){
 						lvl = Instantiate(LevelMenu3Prefab, levelPos, Quaternion.identity) as Transform;
 					}else {
 						lvl = Instantiate(LevelMenu5Prefab, levelPos, Quaternion.identity) as Transform;
@@ -103,10 +103,10 @@ public class ListLevel : MonoBehaviour {
 					lvl.GetComponent<LevelMenuController>().IsLocked = false;
 					lvl.GetComponent<LevelMenuController>().SetMaxScore(listMaxScore[i]);
 				}else {
-					int lldd = mapLelve[i];
-					if(lldd==3 || lldd==4){
+					int tileType = mapLelve[i];
+					if(tileType==3 || tileType==4){
 						lvl = Instantiate(LevelMenu1Prefab, levelPos, Quaternion.identity) as Transform;
-					}else if(lldd==5 || lldd==6){
+					}else if(tileType==5 || tileType==6){
 						lvl = Instantiate(LevelMenu3Prefab, levelPos, Quaternion.identity) as Transform;
 					}else {
 						lvl = Instantiate(LevelMenu5Prefab, levelPos, Quaternion.identity) as Transform;
@@ -135,10 +135,10 @@ public class ListLevel : MonoBehaviour {
 				Transform lvl;
 				if(i <= unlockLevel){
 					//unlock level
-					int lldd = mapLelve[i];
-					if(lldd==3 || lldd==4){
+					int tileType = mapLelve[i];
+					if(tileType==3 || tileType==4){
 						lvl = Instantiate(LevelMenu1Prefab, levelPos, Quaternion.identity) as Transform;
-					}else if(lldd==5 || lldd==6){
+					}else if(tileType==5 || tileType==6){
 						lvl = Instantiate(LevelMenu3Prefab, levelPos, Quaternion.identity) as Transform;
 					}else {
 						lvl = Instantiate(LevelMenu5Prefab, levelPos, Quaternion.identity) as Transform;
@@ -147,10 +147,10 @@ public class ListLevel : MonoBehaviour {
 					lvl.GetComponent<LevelMenuController>().IsLocked = false;
 					lvl.GetComponent<LevelMenuController>().SetMaxScore(listMaxScore[i]);
 				}else {
-					int lldd = mapLelve[i];
-					if(lldd==3 || lldd==4){
+					int tileType = mapLelve[i];
+					if(tileType==3 || tileType==4){
 						lvl = Instantiate(LevelMenu1Prefab, levelPos, Quaternion.identity) as Transform;
-					}else if(lldd==5 || lldd==6){
+					}else if(tileType==5 || tileType==6){
 						lvl = Instantiate(LevelMenu3Prefab, levelPos, Quaternion.identity) as Transform;
 					}else {
 						lvl = Instantiate(LevelMenu5Prefab, levelPos, Quaternion.identity) as Transform;

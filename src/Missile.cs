@@ -18,7 +18,7 @@ public class Missile: Ammo{
 
 		startPos = transform.position;
 		if(target == null){
-			findTarget2();
+			findTarget();
 		}
 
 		if(lighEffect != null && GameController.IsNightMode == 1){
@@ -96,7 +96,7 @@ public class Missile: Ammo{
 		}
 	}
 
-	void findTarget2(){
+	void findTarget(){
 		float minDistance = float.MaxValue;
 		Transform tar = null;
 

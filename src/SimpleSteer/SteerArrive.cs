@@ -22,8 +22,7 @@ namespace SimpleSteer
 
 			float dist = toTarget.magnitude;
 
-			const float zero = 0f;
-			if (dist > zero)
+			if (dist > 0f)
 			{
 				float speed = dist / ((int)deceleration * DecelerationTweaker);
 

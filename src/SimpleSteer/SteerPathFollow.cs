@@ -30,7 +30,7 @@ namespace SimpleSteer
 
 		private int currentPoint = -1;
 
-		private const float WaypointSeekDistSq = 2f;
+		private const float WaypointSeekDist = 2f;
 
 		protected override Vector3 CalculateForce()
 		{
@@ -47,7 +47,7 @@ namespace SimpleSteer
 
 			posWithoutY.y = 0;
 
-			if ((targetWaypoint - posWithoutY).magnitude < WaypointSeekDistSq)
+			if ((targetWaypoint - posWithoutY).magnitude < WaypointSeekDist)
 			{
 				this.currentPoint++;
 			}

@@ -28,7 +28,7 @@ namespace SimpleSteer
 			Debug.DrawLine(this.Vehicle.Pos(), this.Vehicle.Pos() + rayDirections[2], Color.white);
 
 			float distAlongRay = 0f;
-			float records = float.MaxValue;
+			float closestDistance = float.MaxValue;
 			int wallIndexCollided = -1;
 
 			// closestPoint INITIAL
@@ -77,7 +77,7 @@ namespace SimpleSteer
 					if (this.Vehicle.Radar.Walls[wallIndexCollided].BCollider.Raycast(ray, out hit, rayDirections[i].magnitude))
 					{
 						distAlongRay = hit.distance;
-						records = distAlongRay;
+						closestDistance = distAlongRay;
 						closestPoint = hit.point;
 						closestNormal = hit.normal;
 
@@ -96,7 +96,7 @@ namespace SimpleSteer
 			closestNormal = Vector3.zero;
 
 			distAlongRay = 0.0f;
-			records = float.MaxValue;
+			closestDistance = float.MaxValue;
 			wallIndexCollided = -1;
 
 			for (int i = 0; i < rayDirections.Count; i++)
@@ -110,9 +110,9 @@ namespace SimpleSteer
 					{
 						Debug.DrawLine(ray.origin, hit.point, Color.black);
 						distAlongRay = hit.distance;
-						if (distAlongRay < records)
+						if (distAlongRay < closestDistance)
 						{
-							records = distAlongRay;
+							closestDistance = distAlongRay;
 							wallIndexCollided = j;
 							closestPoint = hit.point;
 							closestNormal = hit.normal;
