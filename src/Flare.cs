@@ -6,10 +6,6 @@ using UnityEngine;
 public class Flare : MonoBehaviour
 {
     bool isSlow;
-	public Flare()
-	{
-
-	}
 
     void Update()
     {

@@ -100,7 +100,7 @@ public class HelicopterTransport : Vehicle {
 				transform.gameObject.GetComponent<SimpleSteer.Vehicle>().enabled = true;
 				float R = 150;
 				float a = Random.Range(0,360);
-				targetPos = new Vector3(R*Mathf.Cos(a*Mathf.PI/180),transform.position.y, R*Mathf.Sin(a*Mathf.PI/180));
+				targetPos = new Vector3(R*Mathf.Cos(a*Mathf.Deg2Rad),transform.position.y, R*Mathf.Sin(a*Mathf.Deg2Rad));
 				transform.gameObject.GetComponent<SteerSeekOrigin>().Target=targetPos;
 			}
 			if ((hit.point-transform.position).magnitude >10f) {

@@ -4,8 +4,5 @@ namespace SimpleSteer
 {
 	public class SterrPathFinding : MonoBehaviour
 	{
-		public SterrPathFinding()
-		{
-		}
 	}
 }
